@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class LeaderDetection : MonoBehaviour {
+
+	private bool _stop;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (_stop) {
+			return;
+		}
+		
+		// LeaderのTargetに番号を足して、対応するVictimを取る
+		int target = GetComponent<LeaderMover> ()._target + 1;
+		// _target counts from zero, but captive objects are named from one. For example, _target 2
+		// looks up "Victim (3)".
+		GameObject shittyGameObject = GameObject.Find ("Victim (" + target + ")");
+		VictimController wh = shittyGameObject.transform.GetComponent<VictimController> ();
+		if (wh.cutting || wh.fleed) {
+			// Only the first catch kills the captive and calls lose. The leader freezes either
+			// way.
+			if (!wh._stop) {
+
+				Debug.Log (GetComponent<LeaderMover> ()._target);
+
+				wh.die ();
+
+				GameObject.Find ("GameManager").GetComponent<GameManager> ().lose ();
+			}
+			_stop = true;
+			GetComponent<SpriteRenderer> ().color = Color.yellow;
+			transform.GetComponent<LeaderMover> ()._changing = false;
+		}
+	}
+
+	void Detected () {
+
+	}
+}
