@@ -37,14 +37,13 @@ public class GameTests {
 	}
 
 	/// <summary>Selects the captive by its key and alternates left and right until it flees.</summary>
-	private static int Free (string key) {
+	private static void Free (string key) {
 		PlayerLoop.Frame (key);
 		VictimController victim = Find<VictimController> ("Victim (" + key + ")");
 		int presses = 0;
 		while (!victim.fleed && presses < 100) {
 			PlayerLoop.Frame (presses++ % 2 == 0 ? "left" : "right");
 		}
-		return presses;
 	}
 
 	[Fact]
