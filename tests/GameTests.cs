@@ -151,6 +151,17 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void SoldierAndLeaderSeeingOneStruggleLoseOnceAndBothStop () {
+		Load (Level.Build);
+		Frames (1, "2");
+		Frames (62);
+		Frames (1, "left");
+		Assert.Equal (1, Count ("Gameover"));
+		Assert.Equal (Color.yellow, Find<SpriteRenderer> ("soldier").color);
+		Assert.Equal (Color.yellow, Find<SpriteRenderer> ("leader").color);
+	}
+
+	[Fact]
 	public void TimerRunningOutLosesOnce () {
 		Load (() => { Level.Captives (); Level.Clock (1); });
 		Frames (59);
