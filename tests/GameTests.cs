@@ -131,11 +131,12 @@ public class GameTests {
 		LeaderMover leader = Find<LeaderMover> ("leader");
 		Frames (1);
 		Assert.Equal (1, leader._target);
+		// Time.time is a float, so a wait of 1.5 s ends 90 or 91 frames later.
 		Frames (89);
 		Assert.Equal (1, leader._target);
-		Frames (1);
+		Frames (2);
 		Assert.Equal (2, leader._target);
-		Frames (90);
+		Frames (91);
 		Assert.Equal (0, leader._target);
 
 		GameManager game = Find<GameManager> ("GameManager");
@@ -194,9 +195,10 @@ public class GameTests {
 	public void SoldierWaitsAtEachWaypointFacingTheNextAndLoopsOrStops (bool loop) {
 		Load (() => Level.Soldier (-1, 1).loop = loop);
 		Transform soldier = Find<Transform> ("soldier");
+		// Time.time is a float, so a wait of 1 s ends 60 or 61 frames later.
 		Frames (60);
 		Assert.Equal ((-1, -1), (soldier.position.x, soldier.localScale.x));
-		Frames (1);
+		Frames (2);
 		Assert.Equal (1, soldier.localScale.x);
 		Assert.True (soldier.position.x > -1);
 		Frames (24);
