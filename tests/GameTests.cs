@@ -151,9 +151,20 @@ public class GameTests {
 		Assert.Equal (0, leader._target);
 	}
 
-	[Fact]
-	public void SoldierAndLeaderSeeingOneStruggleLoseOnceAndBothStop () {
-		Load (Level.Build);
+	[Theory]
+	[InlineData (false)]
+	[InlineData (true)]
+	public void SoldierAndLeaderSeeingOneStruggleLoseOnceAndBothStop (bool leaderFirst) {
+		Load (() => {
+			Level.Captives ();
+			if (leaderFirst) {
+				Level.Leader ();
+			}
+			Level.Soldier (-8, 8);
+			if (!leaderFirst) {
+				Level.Leader ();
+			}
+		});
 		Frames (1, "2");
 		Frames (62);
 		Frames (1, "left");
