@@ -1,4 +1,4 @@
-// The host's part that a scene plays in Unity: it builds one level of the game with the names, tags
+// The host's part that a scene plays in Unity: it builds the levels of the game with the names, tags
 // and links the scripts use. Art and sound are blank placeholders, a Sprite or AudioClip with a name.
 using UnityEngine;
 
@@ -11,7 +11,8 @@ public static class Level {
 		Clock (60);
 	}
 
-	/// <summary>The GameManager with its markers and the three captives at x = -4, 0 and 4, and the killer.</summary>
+	/// <summary>Scene 1, and part of scene 0: the GameManager with its markers, the three captives at
+	/// x = -4, 0 and 4, and the killer.</summary>
 	public static void Captives () {
 		GameObject manager = new GameObject ("GameManager");
 		GameManager game = manager.AddComponent<GameManager> ();
