@@ -37,9 +37,7 @@ public class GameManager : MonoBehaviour {
 		}
 
 		// 1で最初の人質を選択し旗を置く、Marker1を表示し他を隠す
-		if (Input.GetKey (KeyCode.Alpha1)) {
-			// GetKey is true on every frame the key is held, so the switch sound repeats while the
-			// key is down.
+		if (Input.GetKeyDown (KeyCode.Alpha1)) {
 			playSE(switchSe);
 			firstVictim.selected = true;
 			secondVictim.selected = false;
@@ -51,7 +49,7 @@ public class GameManager : MonoBehaviour {
 		}
 		
 		// 2で2番目の人質を選択し旗を置く、Marker2を表示し他を隠す
-		if (Input.GetKey (KeyCode.Alpha2)) {
+		if (Input.GetKeyDown (KeyCode.Alpha2)) {
 			playSE(switchSe);
 			firstVictim.selected = false;
 			secondVictim.selected = true;
@@ -63,7 +61,7 @@ public class GameManager : MonoBehaviour {
 		}
 		
 		// 3で3番目の人質を選択し旗を置く、Marker3を表示し他を隠す
-		if (Input.GetKey (KeyCode.Alpha3)) {
+		if (Input.GetKeyDown (KeyCode.Alpha3)) {
 			playSE(switchSe);
 			firstVictim.selected = false;
 			secondVictim.selected = false;

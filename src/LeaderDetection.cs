@@ -21,9 +21,9 @@ public class LeaderDetection : MonoBehaviour {
 		GameObject shittyGameObject = GameObject.Find ("Victim (" + target + ")");
 		VictimController wh = shittyGameObject.transform.GetComponent<VictimController> ();
 		if (wh.cutting || wh.fleed) {
-			// Only the first catch kills the captive and calls lose. The leader freezes either
-			// way.
-			if (!wh._stop) {
+			// Only the first catch, and only before the game is won or lost, kills the captive and
+			// calls lose. The leader freezes either way.
+			if (!wh._stop && !GameObject.Find ("GameManager").GetComponent<GameManager> ().isGameover) {
 
 				Debug.Log (GetComponent<LeaderMover> ()._target);
 

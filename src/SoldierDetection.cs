@@ -27,7 +27,7 @@ public class SoldierDetection : MonoBehaviour {
 					VictimController wh = v.transform.GetComponent<VictimController> ();
 					// A captive is caught if it is pressing right now or has already fled.
 					if (wh.cutting || wh.fleed) {
-						if (!wh._stop) {
+						if (!wh._stop && !GameObject.Find ("GameManager").GetComponent<GameManager> ().isGameover) {
 							wh.die ();
 							GameObject.Find ("GameManager").GetComponent<GameManager> ().lose ();
 						}

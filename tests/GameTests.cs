@@ -174,14 +174,18 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void TimerRunningOutLosesOnce () {
-		Load (() => { Level.Captives (); Level.Clock (1); });
-		Frames (59);
+	public void TimerRunningOutLosesOnceThoughBothGuardsThenSeeAStruggle () {
+		Load (() => { Level.Captives (); Level.Soldier (-8, 8); Level.Leader (); Level.Clock (1); });
+		Frames (1, "2");
+		Frames (58);
 		Assert.False (Find<GameManager> ("GameManager").isGameover);
-		Frames (100);
+		Frames (3);
 		Assert.True (Find<GameManager> ("GameManager").isGameover);
+		Frames (1, "left");
+		Frames (100);
 		Assert.Equal (1, Count ("Time Out!"));
 		Assert.Equal (1, Count ("GameManager plays lose after 2 s"));
+		Assert.Equal ("victim", Find<SpriteRenderer> ("Victim (2)").sprite.name);
 	}
 
 	[Fact]

@@ -87,6 +87,10 @@ namespace UnityEngine {
 		public static bool GetKeyDown (string name) {
 			return held.Contains (name) && !heldBefore.Contains (name);
 		}
+
+		public static bool GetKeyDown (KeyCode key) {
+			return GetKeyDown (((char)key).ToString ());
+		}
 	}
 
 	public class WaitForSeconds {
