@@ -18,16 +18,16 @@ public class LeaderDetection : MonoBehaviour {
 		int target = GetComponent<LeaderMover> ()._target + 1;
 		// _target counts from zero, but captive objects are named from one. For example, _target 2
 		// looks up "Victim (3)".
-		GameObject shittyGameObject = GameObject.Find ("Victim (" + target + ")");
-		VictimController wh = shittyGameObject.transform.GetComponent<VictimController> ();
-		if (wh.cutting || wh.fleed) {
+		GameObject victimObject = GameObject.Find ("Victim (" + target + ")");
+		VictimController victim = victimObject.transform.GetComponent<VictimController> ();
+		if (victim.cutting || victim.fleed) {
 			// Only the first catch, and only before the game is won or lost, kills the captive and
 			// calls lose. The leader freezes either way.
-			if (!wh._stop && !GameObject.Find ("GameManager").GetComponent<GameManager> ().isGameover) {
+			if (!victim._stop && !GameObject.Find ("GameManager").GetComponent<GameManager> ().isGameover) {
 
 				Debug.Log (GetComponent<LeaderMover> ()._target);
 
-				wh.die ();
+				victim.die ();
 
 				GameObject.Find ("GameManager").GetComponent<GameManager> ().lose ();
 			}

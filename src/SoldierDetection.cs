@@ -24,11 +24,11 @@ public class SoldierDetection : MonoBehaviour {
 			// from x=5, a captive at x=2 counts as ahead because -5 <= -2.
 			if (transform.position.x * direction <= v.transform.position.x * direction) {
 				if (Mathf.Abs (transform.position.x - v.transform.position.x) < visionDistance) {
-					VictimController wh = v.transform.GetComponent<VictimController> ();
+					VictimController victim = v.transform.GetComponent<VictimController> ();
 					// A captive is caught if it is pressing right now or has already fled.
-					if (wh.cutting || wh.fleed) {
-						if (!wh._stop && !GameObject.Find ("GameManager").GetComponent<GameManager> ().isGameover) {
-							wh.die ();
+					if (victim.cutting || victim.fleed) {
+						if (!victim._stop && !GameObject.Find ("GameManager").GetComponent<GameManager> ().isGameover) {
+							victim.die ();
 							GameObject.Find ("GameManager").GetComponent<GameManager> ().lose ();
 						}
 						_stop = true;
